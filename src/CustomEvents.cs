@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+//CUSTOM EVENT SYSTEM IMPLEMENTATION
+[System.Serializable]
+public class CustomEvents : UnityEvent
+{
+}

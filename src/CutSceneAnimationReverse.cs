@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour; empty Unity callbacks only.
+/// </summary>
+public class CutSceneAnimationReverse : MonoBehaviour {
+
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

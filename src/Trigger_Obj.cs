@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Trigger_Obj : MonoBehaviour
+{
+
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+	}
+}

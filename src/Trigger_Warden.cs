@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Trigger_Warden : MonoBehaviour {
+	
+
+	/// <summary>
+	/// Fires every physics step the player stays inside, re-setting GameOver each time.
+	/// </summary>
+	void OnTriggerStay(Collider col)
+	{
+		if (col.gameObject.tag == "Player")
+		{
+			GameManager.LevelFailed_Cause = "Max was too noisy warden have caught him, Use crouch to sneak";
+			GameManager.GameOver = true;
+		}
+	}
+}
