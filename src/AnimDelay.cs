@@ -8,6 +8,7 @@ public class AnimDelay : MonoBehaviour
 
 	void Start()
 	{
+		StartCoroutine (StartAnim ());
 	}
 
 	void Update()

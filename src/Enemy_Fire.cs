@@ -45,7 +45,6 @@ public class Enemy_Fire : MonoBehaviour
 	/// </summary>
 	public void Shoot()
 	{
-		Vector3 fwd = Origin.transform.TransformDirection (Vector3.forward);
 		if (Companion != null) 
 		{
 			if (Random.value < 0.5) 
@@ -61,6 +60,7 @@ public class Enemy_Fire : MonoBehaviour
 		{
 			transform.LookAt (Player.transform);
 		}
+		Vector3 fwd = Origin.transform.TransformDirection (Vector3.forward);
 		if (Muzzle != null) 
 		{
 			Muzzle.SetActive (true);

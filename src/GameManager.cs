@@ -127,6 +127,8 @@ public class GameManager : MonoBehaviour {
 	
 		SF = MainCamera.GetComponent<SmoothFollow> (); // take smooth follow component
 
+		StartCoroutine (LevelStart ()); // show the start panel a second later
+
 		// Forces 1024x576 fullscreen every time a level starts.
 		Screen.SetResolution (1024,576, true);
 	}
