@@ -190,7 +190,7 @@ public class Level
 	}
 
 	// A scene object; roots wait inactive until the whole level is set, children take their own state.
-	public GameObject Obj(string name, GameObject parent = null, bool active = true)
+	GameObject Obj(string name, GameObject parent = null, bool active = true)
 	{
 		GameObject o = new GameObject(name);
 		Objects[name] = o;
@@ -215,7 +215,7 @@ public class Level
 	}
 
 	/// <summary>A button with its Image, its click bound to the method as the inspector binds it.</summary>
-	public GameObject Btn(string name, GameObject parent, UnityAction click, bool active = true)
+	GameObject Btn(string name, GameObject parent, UnityAction click, bool active = true)
 	{
 		GameObject o = Obj(name, parent, active);
 		o.AddComponent<Image>();

@@ -187,17 +187,18 @@ public class SceneTests
 		ShakeCamera shake = L.Camera.AddComponent<ShakeCamera>();
 		Engine.Step();
 		shake.Shake();
-		float moved = 0, step = 0;
+		bool moved = false;
+		float step = 0;
 		Vector3 last = L.Camera.transform.localPosition;
 		for (int i = 0; i < 20; i++)
 		{
 			Engine.Step();
 			Vector3 now = L.Camera.transform.localPosition;
-			moved = Mathf.Lerp(moved, 1, Vector3.Distance(now, start) > 0.01f ? 1 : 0);
+			moved |= Vector3.Distance(now, start) > 0.01f;
 			step = System.Math.Max(step, Vector3.Distance(now, last));
 			last = now;
 		}
-		Assert.Equal(1f, moved);
+		Assert.True(moved);
 		Assert.InRange(step, 0.001f, 0.15f);
 		Engine.Run(0.2f);
 		Assert.Equal(0f, Vector3.Distance(start, L.Camera.transform.localPosition));
