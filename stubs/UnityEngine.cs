@@ -207,7 +207,7 @@ namespace UnityEngine
 	{
 		bool awoken;
 		internal bool started;
-		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
 		internal bool Live { get { return !destroyed && enabled && gameObject.activeInHierarchy; } }
 
@@ -243,7 +243,7 @@ namespace UnityEngine
 		internal object Call(string method, object value)
 		{
 			MethodInfo[] found;
-			string key = GetType().FullName + "." + method;
+			(Type, string) key = (GetType(), method);
 			if (!methods.TryGetValue(key, out found))
 			{
 				List<MethodInfo> list = new List<MethodInfo>();
