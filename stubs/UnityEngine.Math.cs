@@ -223,7 +223,7 @@ namespace UnityEngine
 		/// <summary>Scaled seconds since the start.</summary>
 		public static float time { get { return (float)Engine.now; } }
 		public static float deltaTime { get { return Engine.delta; } }
-		public static float unscaledDeltaTime { get { return Engine.unscaledDelta; } }
+		public static float unscaledDeltaTime { get { return Engine.frameLength; } }
 		public static float timeScale = 1f;
 	}
 }

@@ -324,7 +324,7 @@ namespace UnityEngine
 		public static float frameLength = 0.02f;
 		internal static double now;
 		internal static int frameCount;
-		internal static float delta, unscaledDelta;
+		internal static float delta;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -362,7 +362,6 @@ namespace UnityEngine
 		public static void Step()
 		{
 			frameCount++;
-			unscaledDelta = frameLength;
 			delta = frameLength * Time.timeScale;
 			now += delta;
 			behaviours.RemoveAll(b => b.destroyed);
