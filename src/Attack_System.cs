@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Invector;
 
 /// <summary>
@@ -32,13 +33,27 @@ public class Attack_System : MonoBehaviour
 	public bool
 		dropDestination;
 
+	// While the hostage is carried, the drop button answers only at a drop destination.
+	void Update()
+	{
+		if (Hostage != null && Hostage.transform.parent == transform) {
+			GameManager.UC.Btn_Drop.GetComponent<Button> ().interactable = dropDestination;
+		}
+	}
+
+	// The first enemy in range that is still alive, or null.
+	GameObject EnemyInRange()
+	{
+		return EnemiesInRange.Find (Enemy => Enemy.GetComponent<v_AIController> ().currentHealth > 0);
+	}
+
 	/// <summary>
-	/// Hits the first enemy in range with the weapon held; at 0 health or below it is dead.
+	/// Hits the first live enemy in range with the weapon held; at 0 health or below it is dead.
 	/// </summary>
 	public void Attack()
 	{
-		if (EnemiesInRange.Count > 0) {
-			GameObject Enemy = EnemiesInRange [0];
+		GameObject Enemy = EnemyInRange ();
+		if (Enemy != null) {
 			v_AIController AI = Enemy.GetComponent<v_AIController> ();
 			AI.currentHealth -= Damage [CurrentWeapon];
 			if (AI.currentHealth <= 0) {
@@ -57,11 +72,11 @@ public class Attack_System : MonoBehaviour
 		TakeDown ();
 	}
 
-	// Takes the first enemy in range down at once.
+	// Takes the first live enemy in range down at once.
 	void TakeDown()
 	{
-		if (EnemiesInRange.Count > 0) {
-			GameObject Enemy = EnemiesInRange [0];
+		GameObject Enemy = EnemyInRange ();
+		if (Enemy != null) {
 			Enemy.GetComponent<v_AIController> ().currentHealth = 0;
 			Enemy_Dead (Enemy);
 		}

@@ -29,6 +29,9 @@ public class CombatTests
 		Assert.False(buttons.activeSelf || ai.agressive);
 		L.Tap("_Btn_Attack");
 		Assert.Empty(L.Attack.EnemiesInRange);
+		H.Out(L.Guard, L.Objects["Range"]);
+		H.In(L.Guard, L.Objects["Range"]);
+		L.Tap("_Btn_Attack");
 		Engine.Step();
 		Assert.Equal(1, L.GM.enemiesDefeated);
 		Engine.Run(2.2f);
@@ -127,11 +130,11 @@ public class CombatTests
 		Assert.False(L.UC.Btn_Run.GetComponent<Image>().raycastTarget || L.UC.Btn_Carry.activeSelf);
 		Assert.False(L.Tap("_Btn_Attack"));
 		L.Player.transform.position = new Vector3(8, 0, 1);
-		Assert.True(L.Tap("_Btn_DropHuman"));
-		Assert.Same(L.Player.transform, hostage.transform.parent);
-		Assert.True(L.UC.Btn_Attack.GetComponent<Button>().interactable);
+		Engine.Step();
+		Assert.False(L.Tap("_Btn_DropHuman"));
+		Assert.True(L.UC.Btn_Drop.activeSelf);
 		H.In(L.Player, zone.gameObject);
-		L.UC.Btn_Drop.SetActive(true);
+		Engine.Step();
 		Assert.True(L.Tap("_Btn_DropHuman"));
 		Assert.Null(hostage.transform.parent);
 		Assert.Equal(0f, Vector3.Distance(new Vector3(8, 0, 1), hostage.transform.position), 3);
