@@ -105,6 +105,7 @@ public class GameManager : MonoBehaviour {
 		GM = GetComponent<GameManager>(); // take game manager component
 		Current_Player = Player; // take the current player
 		Run_ = false; // the player walks
+		IsCrouch = false; // the player stands
 		GameOver = false; // if the game is over or still running
 		AllowMovement = true; // give the player movement
 		UC = uicontroller; // take the user interface controller component

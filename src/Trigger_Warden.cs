@@ -4,14 +4,14 @@ public class Trigger_Warden : MonoBehaviour {
 	
 
 	/// <summary>
-	/// Fires every physics step the player stays inside, re-setting GameOver each time.
+	/// Fires every physics step the player stays inside; fails the level once.
 	/// </summary>
 	void OnTriggerStay(Collider col)
 	{
-		if (col.gameObject.tag == "Player")
+		if (col.gameObject.tag == "Player" && !GameManager.GameOver)
 		{
 			GameManager.LevelFailed_Cause = "Max was too noisy warden have caught him, Use crouch to sneak";
-			GameManager.GameOver = true;
+			GameManager.Level_Failed = true;
 		}
 	}
 }

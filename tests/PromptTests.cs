@@ -25,8 +25,11 @@ public class PromptTests
 		Assert.False(L.UC.Btn_Stealth.activeSelf || L.UC.Txt_Sneak.activeSelf);
 		Engine.Run(2.2f);
 		Assert.True(L.UC.Level_Complete.activeSelf);
-		L.UC.Crouch_Toggle();
-		Assert.Same(L.UC.Crouch, L.UC.Btn_Crouch.GetComponent<Image>().sprite);
+		L.UC.Level_Fail.SetActive(true);
+		Assert.True(L.Tap("Btn_Restart"));
+		Engine.Step();
+		Level.Current.UC.Crouch_Toggle();
+		Assert.True(GameManager.IsCrouch);
 	}
 
 	[Fact]

@@ -190,7 +190,7 @@ public class SceneTests
 		bool moved = false;
 		float step = 0;
 		Vector3 last = L.Camera.transform.localPosition;
-		for (int i = 0; i < 20; i++)
+		for (int i = 0; i < 10; i++)
 		{
 			Engine.Step();
 			Vector3 now = L.Camera.transform.localPosition;
@@ -200,7 +200,8 @@ public class SceneTests
 		}
 		Assert.True(moved);
 		Assert.InRange(step, 0.001f, 0.15f);
-		Engine.Run(0.2f);
+		shake.Shake();
+		Engine.Run(0.6f);
 		Assert.Equal(0f, Vector3.Distance(start, L.Camera.transform.localPosition));
 
 		GameObject bomb = new GameObject("Bomb");

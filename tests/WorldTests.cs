@@ -42,10 +42,10 @@ public class WorldTests
 		Assert.Equal("You have missed your opportunity.", H.Failed(L));
 		Trigger_Warden warden = H.Add<Trigger_Warden>("Warden");
 		GameManager.GameOver = false;
+		Engine.Run(3f);
 		H.In(L.Player, warden.gameObject);
-		Engine.Step();
-		Assert.True(GameManager.GameOver);
-		Assert.StartsWith("Max was too noisy", GameManager.LevelFailed_Cause);
+		Assert.StartsWith("Max was too noisy", H.Failed(L));
+		Assert.Equal(2, H.Log(() => Engine.Run(2.1f)).Split("interstitial 5").Length);
 		v_AICompanion big = H.Add<v_AICompanion>("Big"), small = H.Add<v_AICompanion>("Small");
 		H.Add<Remove_Chase>("Remove_Chase", r => { r.AI_Com_Big = big; r.AI_Com_Small = small; });
 		Assert.True(big.companionState == v_AICompanion.CompanionState.Stay && small.companionState == v_AICompanion.CompanionState.Stay);
