@@ -88,6 +88,9 @@ public class Level
 		UC.Btn_Run.GetComponent<Image>().sprite = UC.Run;
 		UC.Btn_Stealth = Btn("Btn_Stealth", UC.TopDownController, UC._Btn_Stealth, false);
 		UC.Btn_Shackle = Btn("Btn_Shackle", UC.TopDownController, UC._Btn_Shackle, false);
+		// As in the scene, these two clicks also end the Level_2 focus tutorial.
+		UC.Btn_Stealth.GetComponent<Button>().onClick.AddListener(() => UC.RemoveFoucus(UC.Btn_Stealth));
+		UC.Btn_Shackle.GetComponent<Button>().onClick.AddListener(() => UC.RemoveFoucus(UC.Btn_Shackle));
 		UC.Btn_Pick = Btn("Btn_Pick", UC.TopDownController, UC._Btn_Pick, false);
 		UC.Btn_Carry = Btn("Btn_Carry", UC.TopDownController, UC._Btn_Carry, false);
 		UC.Btn_Drop = Btn("Btn_Drop", UC.TopDownController, UC._Btn_DropHuman, false);

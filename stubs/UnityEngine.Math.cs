@@ -177,6 +177,7 @@ namespace UnityEngine
 
 		/// <summary>a to b by t, t clamped to 0..1.</summary>
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static float LerpAngle(float a, float b, float t) { return a + (180 - ((a - b) % 360 + 540) % 360) * Clamp01(t); }
 
 		/// <summary>Smooth gradient noise over the plane, in 0..1.</summary>
 		public static float PerlinNoise(float x, float y)

@@ -219,7 +219,8 @@ namespace UnityEngine.UI
 {
 	public class Text : MonoBehaviour
 	{
-		public string text = "";
+		string value = "";
+		public string text { get { return value; } set { this.value = value ?? ""; } }
 	}
 
 	public class CanvasRenderer

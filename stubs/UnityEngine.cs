@@ -131,9 +131,10 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		/// <summary>Calls the method of that name on every script of this object, whatever its access.</summary>
+		/// <summary>Calls the method of that name on every script of this active object, whatever its access.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
+			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 			{
 				if (c is MonoBehaviour m && !m.destroyed) m.Call(methodName, value);
@@ -411,6 +412,7 @@ namespace UnityEngine
 		/// <summary>Moves collider a into trigger b: both objects get OnTriggerEnter, then OnTriggerStay each frame.</summary>
 		public static void Enter(Collider a, Collider b)
 		{
+			if (!a.Live || !b.Live) return;
 			overlaps.Add(new KeyValuePair<Collider, Collider>(a, b));
 			Message(a, b, "OnTriggerEnter", a, b);
 		}
@@ -429,6 +431,7 @@ namespace UnityEngine
 
 		static void Message(Collider a, Collider b, string method, object toB, object toA)
 		{
+			if (!a.Live || !b.Live) return;
 			b.gameObject.SendMessage(method, toB);
 			a.gameObject.SendMessage(method, toA);
 		}

@@ -1,5 +1,5 @@
 // Stands in for the iTween tweening library: RotateTo turns an object to the angles it is given
-// (x, y, z; local with islocal) over time seconds, at constant speed (the linear ease).
+// (x, y, z; local with islocal) over time seconds, at constant speed (the linear ease), the shortest way round.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -33,9 +33,9 @@ public class iTween : MonoBehaviour
 		float time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
 		float k = Mathf.Clamp01((Time.time - started) / time);
 		Vector3 e = local ? transform.localEulerAngles : transform.eulerAngles;
-		if (args.ContainsKey("x")) e.x = Mathf.Lerp(from.x, Convert.ToSingle(args["x"]), k);
-		if (args.ContainsKey("y")) e.y = Mathf.Lerp(from.y, Convert.ToSingle(args["y"]), k);
-		if (args.ContainsKey("z")) e.z = Mathf.Lerp(from.z, Convert.ToSingle(args["z"]), k);
+		if (args.ContainsKey("x")) e.x = Mathf.LerpAngle(from.x, Convert.ToSingle(args["x"]), k);
+		if (args.ContainsKey("y")) e.y = Mathf.LerpAngle(from.y, Convert.ToSingle(args["y"]), k);
+		if (args.ContainsKey("z")) e.z = Mathf.LerpAngle(from.z, Convert.ToSingle(args["z"]), k);
 		if (local) transform.localEulerAngles = e;
 		else transform.eulerAngles = e;
 		if (k >= 1) Destroy(this);

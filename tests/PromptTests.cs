@@ -41,7 +41,7 @@ public class PromptTests
 		Assert.True(L.UC.FocusPanel.activeSelf && L.UC.Btn_Shackle.activeInHierarchy && L.UC.Txt_Shackle.activeSelf);
 		Assert.Same(L.UC.FocusPanel.transform, L.UC.Btn_Shackle.transform.parent);
 		Assert.False(GameManager.AllowMovement);
-		L.UC.RemoveFoucus(L.UC.Btn_Shackle);
+		Assert.True(L.Tap("_Btn_Shackle"));
 		Assert.False(L.UC.FocusPanel.activeSelf);
 		Assert.Same(L.UC.TopDownController.transform, L.UC.Btn_Shackle.transform.parent);
 		Assert.True(GameManager.AllowMovement && L.UC.Btn_Shackle.activeInHierarchy);
