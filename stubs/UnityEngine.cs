@@ -375,10 +375,7 @@ namespace UnityEngine
 				}
 			}
 			Each("FixedUpdate");
-			foreach (KeyValuePair<Collider, Collider> o in overlaps.ToArray())
-			{
-				if (o.Key.Live && o.Value.Live) Message(o.Key, o.Value, "OnTriggerStay", o.Key, o.Value);
-			}
+			foreach (KeyValuePair<Collider, Collider> o in overlaps.ToArray()) Message(o.Key, o.Value, "OnTriggerStay", o.Key, o.Value);
 			Each("Update");
 			foreach (Coroutine c in coroutines.ToArray())
 			{
