@@ -5,7 +5,7 @@ public class Enemy_Fire : MonoBehaviour
 	GameObject
 		Player;
 
-	GameObject
+	public GameObject
 		Companion;
 
 

@@ -39,6 +39,7 @@ public class In_Game_Instructions : MonoBehaviour
 	void OnEnable ()
 	{
 		Current_Text.text = string.Empty;
+		CurrentIndex = 0;
 
 		for (int i = 0; i < ObjectToActivate.Length; i++) 
 		{

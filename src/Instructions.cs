@@ -37,6 +37,7 @@ public class Instructions : MonoBehaviour
 		// Story is fetched from UC.GM on every enable. Null entries in the object lists are
 		// skipped.
 		Story = UC.GM.Story;
+		CurrentIndex = 0;
 		for (int i = 0; i < ObjectToActivate.Length; i++) 
 		{
 			if (ObjectToActivate [i] != null) {

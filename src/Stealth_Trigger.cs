@@ -34,11 +34,9 @@ public class Stealth_Trigger : MonoBehaviour
 	void OnTriggerExit(Collider col)
 	{
 		if (col.gameObject.tag == "Player") {
-			// Prompts are hidden on exit only if the player is still crouching.
-			if (GameManager.IsCrouch) {
-				GameManager.Txt_Sneak (false);
-				GameManager.StealthButton (false);
-			}
+			// Prompts are hidden on exit, crouching or not.
+			GameManager.Txt_Sneak (false);
+			GameManager.StealthButton (false);
 
 		}
 	}

@@ -9,6 +9,11 @@ public class exampleScript : MonoBehaviour,IGSSInAppPurchases {
 
 		ConsoliAds.onRewardedVideoAdCompletedEvent +=onRewardedVideoAdCompleted;
 	}
+
+	void OnDestroy () {
+
+		ConsoliAds.onRewardedVideoAdCompletedEvent -=onRewardedVideoAdCompleted;
+	}
 	
 
 	

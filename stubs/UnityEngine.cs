@@ -206,7 +206,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		bool awoken;
+		internal bool awoken;
 		internal bool started;
 		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
@@ -462,13 +462,18 @@ namespace UnityEngine
 				if (was) go.Propagate(false);
 				foreach (Transform t in go.transform.children.ToArray()) DestroyNow(t.gameObject);
 				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
-				foreach (Component c in go.components) c.destroyed = true;
+				foreach (Component c in go.components)
+				{
+					if (c is MonoBehaviour m && m.awoken) m.Send("OnDestroy");
+					c.destroyed = true;
+				}
 				objects.Remove(go);
 			}
 			else if (o is MonoBehaviour m)
 			{
 				if (m.enabled && m.gameObject.activeInHierarchy) m.Send("OnDisable");
 				StopAll(m);
+				if (m.awoken) m.Send("OnDestroy");
 				m.gameObject.components.Remove(m);
 			}
 			else if (o is Component c)

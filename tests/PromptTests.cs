@@ -30,6 +30,10 @@ public class PromptTests
 		Engine.Step();
 		Level.Current.UC.Crouch_Toggle();
 		Assert.True(GameManager.IsCrouch);
+		H.In(Level.Current.Player, Level.Current.Objects["StealthZone"]);
+		Level.Current.UC.Crouch_Toggle();
+		H.Out(Level.Current.Player, Level.Current.Objects["StealthZone"]);
+		Assert.False(Level.Current.UC.Btn_Stealth.activeSelf || Level.Current.UC.Txt_Sneak.activeSelf);
 	}
 
 	[Fact]

@@ -71,6 +71,17 @@ public class WorldTests
 		fire.Shoot();
 		Assert.True(muzzle.activeSelf && sound.isPlaying);
 		Assert.Equal(0f, Vector3.Distance(new Vector3(4.5f, 0, 4), GameObject.Find("Bullet(Clone)").transform.position), 3);
+		GameObject friend = new GameObject("Friend");
+		friend.tag = "CompanionAI";
+		friend.transform.position = new Vector3(-5, 0, 4);
+		H.Box(friend);
+		fire.Companion = friend;
+		for (int i = 0; i < 40 && GameObject.Find("Bullet(Clone)").transform.position.x > 0; i++)
+		{
+			GameObject.Find("Bullet(Clone)").name = "Spent";
+			fire.Shoot();
+		}
+		Assert.Equal(-4.5f, GameObject.Find("Bullet(Clone)").transform.position.x, 3);
 
 		GameObject enemy = new GameObject("Target"), wall = new GameObject("Wall");
 		enemy.tag = "Enemy";
