@@ -11,26 +11,22 @@ public class Open_Lock_Trigger : MonoBehaviour
 
     public bool StopPlayerMovement;
 
-    public Open_Lock_Trigger()
-    {
-    }
-
     private void OnTriggerEnter(Collider col)
     {
         if (col.gameObject.tag == "Player")
         {
             // Fade and movement lock start at once; the door opens one second later.
-            GameManager.Fade_Script.Fade_Func(this.ObjectsToActivate, this.ObjectsToDeactivate);
-            GameManager.AllowMovement = !this.StopPlayerMovement;
-            base.StartCoroutine("WaitToFade");
+            GameManager.Fade_Script.Fade_Func(ObjectsToActivate, ObjectsToDeactivate);
+            GameManager.AllowMovement = !StopPlayerMovement;
+            StartCoroutine("WaitToFade");
         }
     }
 
     private IEnumerator WaitToFade()
     {
         yield return new WaitForSeconds(1f);
-        this.DoorObj.Activate();
+        DoorObj.Activate();
         // Disabling itself keeps the trigger from firing again.
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }

@@ -4,10 +4,6 @@ using UnityEngine;
 
 public class Police_Vision : MonoBehaviour
 {
-	public Police_Vision()
-	{
-	}
-
 	void Start()
 	{
 		StartCoroutine("_WaitPolice");
