@@ -32,7 +32,7 @@ public class AutoType : MonoBehaviour {
 				yield return new WaitForSeconds (Speed);
 			}
 
-			yield return new WaitForSeconds(1);;
+			yield return new WaitForSeconds(1);
 			txt.text = string.Empty;
 		}
 

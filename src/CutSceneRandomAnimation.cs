@@ -47,7 +47,7 @@ public class CutSceneRandomAnimation : MonoBehaviour
 		int Random = UnityEngine.Random.Range (1, 5);
 		if (Random == Previous) 
 		{
-			return Random = Random_Num (Previous);
+			return Random_Num (Previous);
 		}
 		else 
 		{

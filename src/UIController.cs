@@ -251,7 +251,7 @@ public class UIController : MonoBehaviour {
 
 		Time.timeScale = 1f;
 		// Restart must reset timeScale, since it could be called from the paused panel.
-		SceneManager.LoadScene (SceneManager.GetActiveScene().name.ToString ());
+		SceneManager.LoadScene (SceneManager.GetActiveScene().name);
 
 	}
 
