@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): not Unity, only the part of it that these scripts
-// call, behaving as Unity does where the jobs rest on it: objects and components, activation and
+// call, behaving as Unity does where they rely on it: objects and components, activation and
 // the lifecycle messages, the frame loop, coroutines and destruction. The host (the example, the
 // tests) drives it through Engine, the stand-in's own entry, declared at the end of this file.
 using System;
