@@ -8,23 +8,23 @@ public class SceneTests
 	[Fact]
 	public void Cutscene_animators_switch_objects_blend_freeze_and_hand_over_by_their_events()
 	{
-		Level L = H.Play();
-		GameObject on = H.Off("On"), both = new GameObject("Both");
-		CutSceneAnim end = H.Add<CutSceneAnim>("Clip", c => { c.ObjectToactivate = new[] { on, both }; c.ObjectToDeactivate = new[] { both }; });
+		Level level = Host.Play();
+		GameObject on = Host.Off("On"), both = new GameObject("Both");
+		CutSceneAnim end = Host.Add<CutSceneAnim>("Clip", c => { c.ObjectToactivate = new[] { on, both }; c.ObjectToDeactivate = new[] { both }; });
 		end.gameObject.SendMessage("AnimEnd");
 		Assert.True(on.activeSelf);
 		Assert.False(both.activeSelf);
 		Animator next = new GameObject("Next").AddComponent<Animator>();
 		next.enabled = false;
-		CutSceneAnimator actor = H.Add<CutSceneAnimator>("Actor", a =>
+		CutSceneAnimator actor = Host.Add<CutSceneAnimator>("Actor", a =>
 		{
 			a.gameObject.AddComponent<Animator>();
 			a.AnimSpeed = 0.5f;
 			a.AnimToPlay = new[] { next };
 		});
-		CutSceneAnimEvent blend = H.Add<CutSceneAnimEvent>("Blend", b => { b.gameObject.AddComponent<Animator>(); b.EventName = "Walk"; b.Value = 2; b.WaitTime = 1; });
-		CutSceneStopAnim stop = H.Add<CutSceneStopAnim>("Stop", s => { s.gameObject.AddComponent<Animator>(); s.TimeToStop = 1; });
-		CutSceneRandomAnimation crowd = H.Add<CutSceneRandomAnimation>("Crowd", c => c.gameObject.AddComponent<Animator>());
+		CutSceneAnimEvent blend = Host.Add<CutSceneAnimEvent>("Blend", b => { b.gameObject.AddComponent<Animator>(); b.EventName = "Walk"; b.Value = 2; b.WaitTime = 1; });
+		CutSceneStopAnim stop = Host.Add<CutSceneStopAnim>("Stop", s => { s.gameObject.AddComponent<Animator>(); s.TimeToStop = 1; });
+		CutSceneRandomAnimation crowd = Host.Add<CutSceneRandomAnimation>("Crowd", c => c.gameObject.AddComponent<Animator>());
 		Engine.Step();
 		Animator anim = actor.GetComponent<Animator>(), crowdAnim = crowd.GetComponent<Animator>();
 		Assert.Equal(0.5f, anim.speed);
@@ -46,9 +46,9 @@ public class SceneTests
 	[Fact]
 	public void Cutscene_fades_skips_delayed_tweens_and_rotations_run_on_time()
 	{
-		Level L = H.Play();
-		GameObject scene = new GameObject("Scene"), after = H.Off("After");
-		CutSceneFade fade = H.Add<CutSceneFade>("CutFade", f =>
+		Level level = Host.Play();
+		GameObject scene = new GameObject("Scene"), after = Host.Off("After");
+		CutSceneFade fade = Host.Add<CutSceneFade>("CutFade", f =>
 		{
 			f.gameObject.AddComponent<Image>();
 			f.ObjectToactivate = new[] { after };
@@ -63,9 +63,9 @@ public class SceneTests
 		Assert.False(fade.gameObject.activeSelf);
 		Assert.True(GameManager.GameOver);
 
-		GameObject panel = new GameObject("SkipPanel"), skipFade = H.Off("SkipFade");
+		GameObject panel = new GameObject("SkipPanel"), skipFade = Host.Off("SkipFade");
 		skipFade.transform.parent = panel.transform;
-		H.Add<CutScene_Skip>("Skip", s => s.FadeObj = skipFade);
+		Host.Add<CutScene_Skip>("Skip", s => s.FadeObj = skipFade);
 		Engine.Step();
 		panel.SetActive(false);
 		Engine.Press(KeyCode.Return);
@@ -77,8 +77,8 @@ public class SceneTests
 		Assert.True(skipFade.activeSelf);
 
 		EasyTween tween = null;
-		H.Add<AnimDelay>("Delayed", a => { a.delay = 1; tween = a.gameObject.AddComponent<EasyTween>(); tween.isOpen = false; });
-		Rotate_Obj door = H.Add<Rotate_Obj>("Door", r => { r.rotateY = true; r.Rotate_Yvalue = 90; });
+		Host.Add<AnimDelay>("Delayed", a => { a.delay = 1; tween = a.gameObject.AddComponent<EasyTween>(); tween.isOpen = false; });
+		Rotate_Obj door = Host.Add<Rotate_Obj>("Door", r => { r.rotateY = true; r.Rotate_Yvalue = 90; });
 		Engine.Run(0.9f);
 		Assert.False(tween.isOpen);
 		Engine.Run(0.2f);
@@ -92,9 +92,9 @@ public class SceneTests
 	[Fact]
 	public void Other_typers_type_their_lines_then_win_lose_or_swap_their_objects()
 	{
-		Level L = H.Play();
-		Text line = H.Add<Text>("Line"), objective = H.Add<Text>("Objective");
-		AutoType auto = H.Add<AutoType>("AutoType", a =>
+		Level level = Host.Play();
+		Text line = Host.Add<Text>("Line"), objective = Host.Add<Text>("Objective");
+		AutoType auto = Host.Add<AutoType>("AutoType", a =>
 		{
 			a.txt = line;
 			a.story = new[] { "abcd" };
@@ -108,14 +108,14 @@ public class SceneTests
 		Engine.Run(0.4f);
 		Assert.Equal("abcd", line.text);
 		Engine.Run(1.2f);
-		Assert.Equal("Caught", H.Failed(L));
+		Assert.Equal("Caught", Host.Failed(level));
 		Assert.False(auto.gameObject.activeSelf);
 
-		L = H.Play();
-		GameObject shown = H.Off("Shown"), panel = new GameObject("Panel"), holder = new GameObject("Holder");
+		level = Host.Play();
+		GameObject shown = Host.Off("Shown"), panel = new GameObject("Panel"), holder = new GameObject("Holder");
 		holder.transform.parent = panel.transform;
-		GameObject next = H.Off("Next");
-		In_Game_Instructions tips = H.Add<In_Game_Instructions>("Tips", t =>
+		GameObject next = Host.Off("Next");
+		In_Game_Instructions tips = Host.Add<In_Game_Instructions>("Tips", t =>
 		{
 			t.Story = new[] { "Go", "Hide" };
 			t.txt = line;
@@ -134,10 +134,10 @@ public class SceneTests
 		Assert.True(shown.activeSelf && objective.text == "Reach the gate");
 		Assert.False(tips.gameObject.activeSelf);
 		Engine.Run(2.2f);
-		Assert.True(L.UC.Level_Complete.activeSelf);
+		Assert.True(level.UC.Level_Complete.activeSelf);
 
-		GameObject swapped = H.Off("Swapped");
-		CutSceneStory story = H.Add<CutSceneStory>("CutStory", s => { s.Story = new[] { "A", "B" }; s.txt = line; s.ObjectsToActivate = new[] { swapped }; });
+		GameObject swapped = Host.Off("Swapped");
+		CutSceneStory story = Host.Add<CutSceneStory>("CutStory", s => { s.Story = new[] { "A", "B" }; s.txt = line; s.ObjectsToActivate = new[] { swapped }; });
 		line.text = "";
 		Engine.Run(1.2f);
 		Assert.Equal("B", line.text);
@@ -147,10 +147,10 @@ public class SceneTests
 	[Fact]
 	public void Water_puts_a_fire_out_after_its_health_and_the_item_scores_and_fires_its_events()
 	{
-		Level L = H.Play();
-		L.GM.levelEnemies = 1;
+		Level level = Host.Play();
+		level.GM.levelEnemies = 1;
 		List<string> events = new List<string>();
-		FireCollision fire = H.Add<FireCollision>("Fire", f =>
+		FireCollision fire = Host.Add<FireCollision>("Fire", f =>
 		{
 			f.health = 3;
 			f.gameObject.AddComponent<BoxCollider>();
@@ -164,7 +164,7 @@ public class SceneTests
 			item.AllItem.AddListener(() => events.Add("all"));
 			item.NoOfItems.AddListener(() => events.Add("count"));
 		});
-		WaterCollision hose = H.Add<WaterCollision>("Hose");
+		WaterCollision hose = Host.Add<WaterCollision>("Hose");
 		for (int i = 0; i < 2; i++) hose.gameObject.SendMessage("OnParticleCollision", fire.gameObject);
 		Assert.False(fire.isDead);
 		hose.gameObject.SendMessage("OnParticleCollision", fire.gameObject);
@@ -175,25 +175,25 @@ public class SceneTests
 		Assert.Empty(events);
 		Engine.Run(0.2f);
 		Assert.Equal(new[] { "all", "count", "this" }, events);
-		Assert.Equal("1 / 1", L.UC.Txt_Score.text);
+		Assert.Equal("1 / 1", level.UC.Txt_Score.text);
 	}
 
 	[Fact]
 	public void A_shake_moves_the_camera_smoothly_and_puts_it_back_and_the_stick_turns_it_round_the_bomb()
 	{
-		Level L = H.Play();
-		Vector3 start = L.Camera.transform.localPosition;
-		L.Camera.AddComponent<CameraShaker>();
-		ShakeCamera shake = L.Camera.AddComponent<ShakeCamera>();
+		Level level = Host.Play();
+		Vector3 start = level.Camera.transform.localPosition;
+		level.Camera.AddComponent<CameraShaker>();
+		ShakeCamera shake = level.Camera.AddComponent<ShakeCamera>();
 		Engine.Step();
 		shake.Shake();
 		bool moved = false;
 		float step = 0;
-		Vector3 last = L.Camera.transform.localPosition;
+		Vector3 last = level.Camera.transform.localPosition;
 		for (int i = 0; i < 10; i++)
 		{
 			Engine.Step();
-			Vector3 now = L.Camera.transform.localPosition;
+			Vector3 now = level.Camera.transform.localPosition;
 			moved |= Vector3.Distance(now, start) > 0.01f;
 			step = System.Math.Max(step, Vector3.Distance(now, last));
 			last = now;
@@ -202,30 +202,30 @@ public class SceneTests
 		Assert.InRange(step, 0.001f, 0.15f);
 		shake.Shake();
 		Engine.Run(0.6f);
-		Assert.Equal(0f, Vector3.Distance(start, L.Camera.transform.localPosition));
+		Assert.Equal(0f, Vector3.Distance(start, level.Camera.transform.localPosition));
 
 		GameObject bomb = new GameObject("Bomb");
-		H.Add<RotateBomb>("BombView", r => { r.TC = L.TC; r.cameraObject = L.Camera.transform; r.transform.position = bomb.transform.position; });
-		L.TC.sticks[0].EnableGUI();
+		Host.Add<RotateBomb>("BombView", r => { r.TC = level.TC; r.cameraObject = level.Camera.transform; r.transform.position = bomb.transform.position; });
+		level.TC.sticks[0].EnableGUI();
 		float distance = Vector3.Distance(Vector3.zero, start);
 		Engine.Run(0.5f);
-		Assert.Equal(0f, Vector3.Distance(start, L.Camera.transform.position), 3);
-		L.TC.sticks[0].input = new Vector2(0.3f, 0);
+		Assert.Equal(0f, Vector3.Distance(start, level.Camera.transform.position), 3);
+		level.TC.sticks[0].input = new Vector2(0.3f, 0);
 		Engine.Run(0.5f);
-		Assert.True(Vector3.Distance(start, L.Camera.transform.position) > 1);
-		Assert.Equal(distance, L.Camera.transform.position.magnitude, 2);
-		Assert.Equal(45f, L.Camera.transform.eulerAngles.y, 0);
+		Assert.True(Vector3.Distance(start, level.Camera.transform.position) > 1);
+		Assert.Equal(distance, level.Camera.transform.position.magnitude, 2);
+		Assert.Equal(45f, level.Camera.transform.eulerAngles.y, 0);
 	}
 
 	[Fact]
 	public void The_notification_is_scheduled_through_the_android_plug_in()
 	{
-		Level L = H.Play();
+		Level level = Host.Play();
 		AndroidJavaClass.calls.Clear();
 		Application.productName = "Escape";
-		H.Add<LocalNotification>("Debug", n => { n.EnableLocalNotification = n.isDebugOn = true; n.NotificationText = "x"; });
-		H.Add<LocalNotification>("Daily", n => { n.EnableLocalNotification = true; n.HoursDelay = 24; n.NotificationText = "Come back"; });
-		H.Add<LocalNotification>("Off", n => n.NotificationText = "never");
+		Host.Add<LocalNotification>("Debug", n => { n.EnableLocalNotification = n.isDebugOn = true; n.NotificationText = "x"; });
+		Host.Add<LocalNotification>("Daily", n => { n.EnableLocalNotification = true; n.HoursDelay = 24; n.NotificationText = "Come back"; });
+		Host.Add<LocalNotification>("Off", n => n.NotificationText = "never");
 		Engine.Step();
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.Equal(2, AndroidJavaClass.calls.Count);
@@ -236,10 +236,10 @@ public class SceneTests
 	[Fact]
 	public void A_purchase_comes_back_unpaid_and_a_rewarded_video_rewards_the_player()
 	{
-		Level L = H.Play();
-		exampleScript shop = H.Add<exampleScript>("Shop");
+		Level level = Host.Play();
+		exampleScript shop = Host.Add<exampleScript>("Shop");
 		Engine.Step();
-		string log = H.Log(() =>
+		string log = Host.Log(() =>
 		{
 			shop.purchaseIAppItem();
 			shop.showRewardedVideo();

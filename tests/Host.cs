@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in is one world per process: the tests take turns.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-static class H
+static class Host
 {
 	/// <summary>The example's level, loaded, started and in play (its HUD shown).</summary>
 	public static Level Play(string scene = "Level_1")
