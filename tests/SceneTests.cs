@@ -8,7 +8,7 @@ public class SceneTests
 	[Fact]
 	public void Cutscene_animators_switch_objects_blend_freeze_and_hand_over_by_their_events()
 	{
-		Level level = Host.Play();
+		Host.Play();
 		GameObject on = Host.Off("On"), both = new GameObject("Both");
 		CutSceneAnim end = Host.Add<CutSceneAnim>("Clip", c => { c.ObjectToactivate = new[] { on, both }; c.ObjectToDeactivate = new[] { both }; });
 		end.gameObject.SendMessage("AnimEnd");
@@ -46,7 +46,7 @@ public class SceneTests
 	[Fact]
 	public void Cutscene_fades_skips_delayed_tweens_and_rotations_run_on_time()
 	{
-		Level level = Host.Play();
+		Host.Play();
 		GameObject scene = new GameObject("Scene"), after = Host.Off("After");
 		CutSceneFade fade = Host.Add<CutSceneFade>("CutFade", f =>
 		{
@@ -220,7 +220,7 @@ public class SceneTests
 	[Fact]
 	public void The_notification_is_scheduled_through_the_android_plug_in()
 	{
-		Level level = Host.Play();
+		Host.Play();
 		AndroidJavaClass.calls.Clear();
 		Application.productName = "Escape";
 		Host.Add<LocalNotification>("Debug", n => { n.EnableLocalNotification = n.isDebugOn = true; n.NotificationText = "x"; });
@@ -236,7 +236,7 @@ public class SceneTests
 	[Fact]
 	public void A_purchase_comes_back_unpaid_and_a_rewarded_video_rewards_the_player()
 	{
-		Level level = Host.Play();
+		Host.Play();
 		exampleScript shop = Host.Add<exampleScript>("Shop");
 		Engine.Step();
 		string log = Host.Log(() =>

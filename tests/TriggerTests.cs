@@ -59,7 +59,7 @@ public class TriggerTests
 	[Fact]
 	public void Timed_scripts_act_after_their_wait_each_time_they_are_enabled()
 	{
-		Level level = Host.Play();
+		Host.Play();
 		int fired = 0;
 		TimedEvent timed = Host.Add<TimedEvent>("Timed", t => { t.waitTime = 1; t.toDoEvent.AddListener(() => fired++); });
 		DisableMe hide = Host.Add<DisableMe>("Hide", d => d.waitTime = 1);

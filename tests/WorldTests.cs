@@ -145,12 +145,12 @@ public class WorldTests
 		Assert.False(GameManager.GameOver);
 		Engine.Run(0.2f);
 		Assert.Equal("You are too low on fuel", Host.Failed(level));
-		Level W = Host.Play();
+		level = Host.Play();
 		GameObject hud = new GameObject("CarHud");
 		Damage_Bar damage = Host.Add<Damage_Bar>("Damage", d => d.Object_ToDeactivate = new[] { hud });
 		damage.gameObject.SendMessage("DamageFull");
 		Assert.False(hud.activeSelf);
-		Assert.Equal("Your car is wrecked", Host.Failed(W));
+		Assert.Equal("Your car is wrecked", Host.Failed(level));
 	}
 
 	[Fact]
@@ -182,7 +182,7 @@ public class WorldTests
 		Assert.Equal(1f, level.UC.Companion_Fill_Image.fillAmount);
 		Assert.Equal(0, ended);
 
-		Level T = Host.Play();
+		Host.Play();
 		Host.Add<Timer>("Timer", t => t.timerEndEvent.AddListener(() => ended++));
 		Engine.Run(2.1f);
 		Assert.Equal(2, ended);
